@@ -1,0 +1,7 @@
+namespace Launcher.Shared
+{
+    public static class GlobalVars
+    {
+        public const string AppName = "EO Launcher";
+    }
+}
