@@ -120,6 +120,7 @@ namespace Launcher
 
                 try { key?.SetValue("GameLanguage", currentLang); } catch { }
             }
+            key?.Close();
             CurrentLanguage = currentLang;
         }
 
