@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.IO;
 using System.Windows;
-using System.Security.Cryptography;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using Microsoft.Win32;
@@ -66,7 +65,7 @@ namespace Launcher
                             if (idx != null && val != null)
                             {
                                 int index = Convert.ToInt32(idx.Value);
-                                string value = Convert.ToString(val.Value);
+                                string value = val.Value;
 
                                 if (!sortedLines.ContainsKey(index))
                                     sortedLines.Add(index, value);
